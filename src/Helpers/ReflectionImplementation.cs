@@ -9,7 +9,6 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Reflection;
 using Microsoft.EntityFrameworkCore;
-using Talrenia.Common.Helpers.Extensions;
 using Talrenia.Common.Security;
 
 namespace Talrenia.Common.Helpers
@@ -472,7 +471,6 @@ namespace Talrenia.Common.Helpers
       }
     }
 
-    public delegate bool ReflectionCopyConditionalFunc<TSource, TTarget>(TSource source, TTarget target, PropertyInfo SourceProperty,PropertyInfo TargetProperty, object SourcePropertyValue, object TargetPropertyValue);
     /// <summary>
     /// For each same-named target property, the predicate sees both current values and decides
     /// whether the source value is written. Unlike ReflectionCopy, there is no exclude list and no
@@ -509,41 +507,6 @@ namespace Talrenia.Common.Helpers
           catch (Exception) { }
         }
       }
-    }
-
-    /// <summary>
-    /// A null compared with a string is treated as an empty string, so null and "" count as equal.
-    /// The stored sourceValue and targetValue keep the original values, not the blanked ones.
-    /// </summary>
-    public class ReflectionCompareResult
-    {
-      public ReflectionCompareResult(string fieldName, object sourceValue, object targetValue)
-      {
-        this.fieldName= fieldName;
-        this.sourceValue = sourceValue;
-        this.targetValue = targetValue;
-
-        //Null equals blank
-        if (sourceValue == null && targetValue is string)
-        {
-          sourceValue = "";
-        }
-        if (targetValue == null && sourceValue is string)
-        {
-          targetValue = "";
-        }
-
-        this.equal = object.Equals(sourceValue, targetValue);
-
-        if (targetValue == sourceValue)
-        {
-          this.equal = true;
-        }
-      }
-      public string fieldName { get; protected set; }
-      public object sourceValue { get; protected set; }
-      public object targetValue { get; protected set; }
-      public bool equal { get; protected set; }
     }
 
     /// <summary>

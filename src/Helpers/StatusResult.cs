@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data.Common;
 using System.Security.Cryptography;
-using Talrenia.Common.Attribute;
 
 namespace Talrenia.Common.Helpers;
 
