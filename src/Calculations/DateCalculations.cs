@@ -106,9 +106,8 @@ namespace Talrenia.Common.Calculations
         }
 
         /// <summary>
-        /// The window test uses the current clock time, not nextRun's: before the start time the
-        /// run moves to the start time that day, after the end time it moves to the start time the
-        /// next day.
+        /// Tests nextRun's time of day: before the start time the run moves to the start time that
+        /// day, after the end time it moves to the start time the next day.
         /// </summary>
         public virtual DateTime NextDayStart(IScheduleDaily j, DateTime nextRun)
         {
@@ -116,11 +115,11 @@ namespace Talrenia.Common.Calculations
             ArgumentNullException.ThrowIfNull(j.DailyEndTime, "DailyEndTime");
 
 
-            if (DateTime.Now.TimeOfDay > new TimeSpan(0, 0, 0) && DateTime.Now.TimeOfDay < j.DailyStartTime)
+            if (nextRun.TimeOfDay < j.DailyStartTime)
             {
                 nextRun = new DateTime(nextRun.Year, nextRun.Month, nextRun.Day, j.DailyStartTime.Value.Hours, j.DailyStartTime.Value.Minutes, j.DailyStartTime.Value.Seconds);
             }
-            else if (DateTime.Now.TimeOfDay < new TimeSpan(23, 59, 59) && DateTime.Now.TimeOfDay > j.DailyEndTime)
+            else if (nextRun.TimeOfDay > j.DailyEndTime)
             {
                 nextRun = new DateTime(nextRun.Year, nextRun.Month, nextRun.Day, j.DailyStartTime.Value.Hours, j.DailyStartTime.Value.Minutes, j.DailyStartTime.Value.Seconds).AddDays(1);
             }
