@@ -174,9 +174,7 @@ namespace Talrenia.Common.Helpers
             WriteLogEntryDB(LogEntryErrorLevel.Error, Source ?? caller, message);
         }
 
-        /// <summary>
-        /// Without NoInlining, frame 1 may not be the caller when this method is inlined.
-        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public void LogMessageBatch(LogEntryErrorLevel LogEntryLevel, string Message)
         {
             StackTrace st = new StackTrace();
@@ -187,6 +185,7 @@ namespace Talrenia.Common.Helpers
 
         }
 
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public void LogMessage(LogEntryErrorLevel LogEntryLevel, string Message)
         {
             StackTrace st = new StackTrace();
