@@ -428,10 +428,7 @@ namespace Talrenia.Common.Helpers
     }
 
     /// <summary>
-    /// Sets null nullable numeric properties to zero of the underlying type. The boxed int 0 is
-    /// converted through an op_Implicit(int) operator when one exists, as on decimal. For the other
-    /// types, SetValue receives a boxed int, which throws for non-int types and is swallowed, so
-    /// those properties stay null.
+    /// Sets null nullable numeric properties to zero of the underlying type.
     /// </summary>
     public virtual void ReflectionNumberZero(object source, params string[] exclude)
     {
@@ -448,21 +445,7 @@ namespace Talrenia.Common.Helpers
             var get_value = prop.GetGetMethod().Invoke(source, null);
             if (get_value == null)
             {
-              get_value = 0;
-              var methodList = Nullable.GetUnderlyingType(prop.PropertyType).GetMethods();
-              var t = get_value.GetType();
-              foreach (var method in methodList)
-              {
-                if (method.Name == "op_Implicit")
-                {
-                  var parameters = method.GetParameters();
-                  if (parameters.Length == 1 && parameters[0].ParameterType == t)
-                  {
-                    get_value = method.Invoke(get_value, new[] { get_value });
-                    break;
-                  }
-                }
-              }
+              get_value = Convert.ChangeType(0, Nullable.GetUnderlyingType(prop.PropertyType));
 
               set_Method.Invoke(source, new object[] { get_value });
             }
