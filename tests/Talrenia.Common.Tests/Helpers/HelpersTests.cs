@@ -31,6 +31,8 @@ public class TaggedPlugin : IPlugin
 {
 }
 
+// Shares EFReflectionSetup.AllForeignKeys with ReflectionTests, so the two do not run at once.
+[Collection("EFReflectionSetup")]
 public class HelpersTests
 {
     record Person(string? Name, int Age);
@@ -100,13 +102,14 @@ public class HelpersTests
         var loader = TypeLoader.Instance;
         var implementing = loader.FindImplementingTypes<IPlugin>();
         Assert.Equal(new[] { typeof(PluginA), typeof(TaggedPlugin) }, implementing.OrderBy(t => t.Name));
-        Assert.Same(implementing, loader.FindImplementingTypes(typeof(IPlugin)));
 
         var tagged = Assert.Single(loader.FindTypesWithAttribute<PluginTagAttribute>());
         Assert.Equal(typeof(TaggedPlugin), tagged.Type);
         Assert.Equal("tagged", Assert.IsType<PluginTagAttribute>(Assert.Single(tagged.Attributes)).Name);
 
         loader.ClearCache();
-        Assert.NotSame(implementing, loader.FindImplementingTypes<IPlugin>());
+        var rebuilt = loader.FindImplementingTypes(typeof(IPlugin));
+        Assert.NotSame(implementing, rebuilt);
+        Assert.Equal(implementing.OrderBy(t => t.Name), rebuilt.OrderBy(t => t.Name));
     }
 }

@@ -17,13 +17,11 @@ class RecordingLogger : Logger
 
     public List<(LogEntryErrorLevel Level, string Source, string Message, Guid? Batch)> Entries { get; } = new();
     public HashSet<string> Sources { get; } = new();
-    public bool KeepSourcesOnly { get; set; }
 
     public override void WriteLogEntryDB(LogEntryErrorLevel ErrorLevel, string Source, string Message, string? StackTrace = null, Guid? Batch = null)
     {
         Sources.Add(Source);
-        if (!KeepSourcesOnly)
-            Entries.Add((ErrorLevel, Source, Message, Batch));
+        Entries.Add((ErrorLevel, Source, Message, Batch));
     }
 }
 
@@ -39,7 +37,7 @@ public class LoggerTests
     [Fact]
     public void LogMessage_SourceStaysTheCaller_OnceTheJitOptimises()
     {
-        var logger = new RecordingLogger { KeepSourcesOnly = true };
+        var logger = new RecordingLogger();
         for (int i = 0; i < 100_000; i++)
             LogTwoMessages(logger);
 

@@ -4,6 +4,7 @@ using Talrenia.Common.Security;
 
 namespace Talrenia.Common.Tests.Helpers;
 
+[Collection("EFReflectionSetup")]
 public class ReflectionTests
 {
     public interface ISample
