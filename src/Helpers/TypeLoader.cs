@@ -146,7 +146,7 @@ namespace Talrenia.Common.Helpers
                 // Inherited attributes count for the filter, but the list stored below holds only
                 // attributes declared directly on the type, so it may be empty.
                 var types = GetAllLoadedTypes()
-                    .Where(a => a.GetCustomAttribute(type, true) != null)
+                    .Where(a => a.IsDefined(type, true))
                     .ToList();
 
                 return types
