@@ -15,7 +15,7 @@ public class PluginA : PluginBase
 {
 }
 
-[AttributeUsage(AttributeTargets.Class)]
+[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 public class PluginTagAttribute : Attribute
 {
     public PluginTagAttribute(string name)
@@ -27,6 +27,7 @@ public class PluginTagAttribute : Attribute
 }
 
 [PluginTag("tagged")]
+[PluginTag("twice")]
 public class TaggedPlugin : IPlugin
 {
 }
@@ -105,7 +106,7 @@ public class HelpersTests
 
         var tagged = Assert.Single(loader.FindTypesWithAttribute<PluginTagAttribute>());
         Assert.Equal(typeof(TaggedPlugin), tagged.Type);
-        Assert.Equal("tagged", Assert.IsType<PluginTagAttribute>(Assert.Single(tagged.Attributes)).Name);
+        Assert.Equal(new[] { "tagged", "twice" }, tagged.Attributes.Cast<PluginTagAttribute>().Select(a => a.Name).Order());
 
         loader.ClearCache();
         var rebuilt = loader.FindImplementingTypes(typeof(IPlugin));
