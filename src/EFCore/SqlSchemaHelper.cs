@@ -77,11 +77,13 @@ public class SqlSchemaHelper
 
 		foreach (var item in entityTypes)
 		{
-			// These entity types are left out of the comparison entirely.
+			// These entity types, and those mapped to no table, are left out of the comparison
+			// entirely.
 			if (item.ClrType.Name == "OrderListView" ||
 				item.ClrType.Name == "OpenTripsCount" ||
 				item.ClrType.Name == "OrderProjectedPricing" ||
-				item.ClrType.Name == "CustView"
+				item.ClrType.Name == "CustView" ||
+				item.GetTableName() == null
 				)
 				continue;
 

@@ -59,6 +59,11 @@ public class AclItem
     public string Secret { get; set; } = "";
 }
 
+public class CustomerName
+{
+    public string Name { get; set; } = "";
+}
+
 /// <summary>
 /// A caller's context: the error log behind a GenericDbSet, and the trigger convention registered.
 /// </summary>
@@ -91,5 +96,6 @@ public class TestDbContext : DbContext, IErrorLogDbContext<int>
         modelBuilder.Entity<ErrorLog>().ToTable("ErrorLog");
         modelBuilder.Entity<Customer>().Ignore(c => c.Notes);
         modelBuilder.Entity<AclItem>().ToTable(t => t.HasTrigger("AclItem_Audit"));
+        modelBuilder.Entity<CustomerName>().HasNoKey().ToView("CustomerNames");
     }
 }

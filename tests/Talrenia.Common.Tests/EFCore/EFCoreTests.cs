@@ -110,7 +110,7 @@ public class EFCoreDbTests
     {
         using var db = fixture.NewContext();
         var results = SqlSchemaHelper.Compare(db);
-        Assert.Equal(db.Model.GetEntityTypes().Count(), results.Count);
+        Assert.Equal(db.Model.GetEntityTypes().Count(e => e.GetTableName() != null), results.Count);
         Assert.All(results, r => Assert.Empty(r.FieldDifferences));
         SqlSchemaHelper.CheckSchema(db);
 
