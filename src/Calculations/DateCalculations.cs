@@ -48,6 +48,10 @@ namespace Talrenia.Common.Calculations
                 return nextRun;
             }
 
+            // A step of no time, or one back in time, would never reach now.
+            if (CalculateFrequencyMinutes(Frequency, interval) <= 0)
+                throw new ArgumentOutOfRangeException("Frequency", "Frequency and Interval give no step forward.");
+
             //Normalize Nextrun to Seconds = "00"
             nextRun = new DateTime(nextRun.Year, nextRun.Month, nextRun.Day, nextRun.Hour, nextRun.Minute, 0);
 

@@ -42,6 +42,13 @@ public class DateCalculationsTests
         Assert.Equal("StartDateTime", Assert.Throws<ArgumentNullException>(() => calc.CalculateNextRun(new Schedule { Interval = "Day", Frequency = 1 })).ParamName);
         Assert.Equal("Interval", Assert.Throws<ArgumentNullException>(() => calc.CalculateNextRun(new Schedule { StartDateTime = DateTime.Now, Frequency = 1 })).ParamName);
         Assert.Equal("Frequency", Assert.Throws<ArgumentNullException>(() => calc.CalculateNextRun(new Schedule { StartDateTime = DateTime.Now, Interval = "Day" })).ParamName);
+
+        foreach (var (interval, frequency) in new[] { ("Hour", 0), ("Month", 0), ("Year", 1) })
+        {
+            var run = Task.Run(() => calc.CalculateNextRun(new Schedule { StartDateTime = DateTime.Now.AddDays(-1), Interval = interval, Frequency = frequency }));
+            Assert.True(((Task)run).ContinueWith(_ => { }).Wait(TimeSpan.FromSeconds(5)), $"CalculateNextRun did not return for {frequency} {interval}");
+            Assert.IsType<ArgumentOutOfRangeException>(run.Exception?.InnerException);
+        }
     }
 
     [Fact]
