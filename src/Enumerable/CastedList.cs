@@ -7,7 +7,8 @@ namespace Talrenia.Common.Enumerable
 
     /// <summary>
     /// Exposes a list of a derived element type as a list of its base type without copying; writes
-    /// cast back and throw InvalidCastException when the item is not a TClassType.
+    /// cast back and throw InvalidCastException when the item is not a TClassType, while Contains,
+    /// IndexOf and Remove do not find such an item.
     /// </summary>
     public class CastedList<TResult, TClassType> : IList<TResult> where TClassType : TResult
     {
@@ -35,7 +36,7 @@ namespace Talrenia.Common.Enumerable
 
         public bool Contains(TResult item)
         {
-            return baseList.Contains((TClassType)item);
+            return item is null or TClassType && baseList.Contains((TClassType)item!);
         }
 
         public void CopyTo(TResult[] array, int arrayIndex)
@@ -52,7 +53,7 @@ namespace Talrenia.Common.Enumerable
 
         public int IndexOf(TResult item)
         {
-            return baseList.IndexOf((TClassType)item);
+            return item is null or TClassType ? baseList.IndexOf((TClassType)item!) : -1;
         }
 
         public void Insert(int index, TResult item)
@@ -62,7 +63,7 @@ namespace Talrenia.Common.Enumerable
 
         public bool Remove(TResult item)
         {
-            return baseList.Remove((TClassType)item);
+            return item is null or TClassType && baseList.Remove((TClassType)item!);
         }
 
         public void RemoveAt(int index)

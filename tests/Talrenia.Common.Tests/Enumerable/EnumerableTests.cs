@@ -45,6 +45,9 @@ public class EnumerableTests
         animals.CopyTo(copy, 1);
         Assert.Equal(new Animal?[] { null, second, second }, copy);
         Assert.Equal(dogs, animals);
+        Assert.False(animals.Contains(new Animal()));
+        Assert.Equal(-1, animals.IndexOf(new Animal()));
+        Assert.False(animals.Remove(new Animal()));
 
         Assert.Throws<InvalidCastException>(() => animals.Add(new Animal()));
         Assert.Equal(2, dogs.Count);
