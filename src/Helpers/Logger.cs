@@ -53,9 +53,10 @@ namespace Talrenia.Common.Helpers
         /// </summary>
         public virtual void WriteLogEntryDB(LogEntryErrorLevel ErrorLevel, string Source, string Message, string? StackTrace = null, Guid? Batch = null)
         {
+            IErrorLog<TKey>? errorLog = null;
             try
             {
-                IErrorLog<TKey> errorLog = db.ErrorLog.New();
+                errorLog = db.ErrorLog.New();
 
                 errorLog.ErrorLevel = ErrorLevel.ToString();
                 errorLog.Source = Source;
@@ -72,10 +73,11 @@ namespace Talrenia.Common.Helpers
 
             }
 
-            /* Don't actually do anything on error log write failure */
+            /* On error log write failure only stop tracking the row that was not written */
             catch (Exception)
             {
-
+                if (errorLog != null)
+                    db.Entry(errorLog).State = EntityState.Detached;
             }
         }
 

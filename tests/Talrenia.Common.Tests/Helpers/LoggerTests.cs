@@ -123,5 +123,9 @@ public class LoggerDbTests
         Assert.StartsWith("NotFound\r\nMethod: GET, RequestUri: 'http://localhost/x'", rows[2].Message);
         Assert.Equal(new Guid?[] { null, null, null, null, logger.Batch, logger.Batch, null }, rows.Select(r => r.Batch));
         Assert.Equal("via ILogger", rows[6].Message);
+
+        logger.WriteLogEntryDB(LogEntryErrorLevel.Error, null!, "refused: no source");
+        logger.LogMessage(LogEntryErrorLevel.Information, "after a refused row");
+        Assert.Equal(new[] { "via ILogger", "after a refused row" }, db.ErrorLogs.OrderBy(e => e.IDErrorLog).Skip(6).Select(e => e.Message));
     }
 }
