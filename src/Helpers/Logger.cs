@@ -240,13 +240,14 @@ namespace Talrenia.Common.Helpers
         private LogEntryErrorLevel GetLogEntryErrorLevel(LogLevel logLevel)
         {
 
-            // Trace, Critical and None fall back to Information.
+            // Critical is stored as Error; Trace and None fall back to Information.
             return logLevel switch
             {
                 LogLevel.Information => LogEntryErrorLevel.Information,
                 LogLevel.Warning => LogEntryErrorLevel.Warning,
                 LogLevel.Debug => LogEntryErrorLevel.Debug,
                 LogLevel.Error => LogEntryErrorLevel.Error,
+                LogLevel.Critical => LogEntryErrorLevel.Error,
                 _ => LogEntryErrorLevel.Information,
             };
         }

@@ -74,7 +74,7 @@ public class LoggerTests
         log.LogError("e");
         log.LogCritical("c");
 
-        Assert.Equal(new[] { LogEntryErrorLevel.Warning, LogEntryErrorLevel.Debug, LogEntryErrorLevel.Error, LogEntryErrorLevel.Information },
+        Assert.Equal(new[] { LogEntryErrorLevel.Warning, LogEntryErrorLevel.Debug, LogEntryErrorLevel.Error, LogEntryErrorLevel.Error },
             logger.Entries.Select(e => e.Level));
         Assert.Equal("w 1", logger.Entries[0].Message);
     }
