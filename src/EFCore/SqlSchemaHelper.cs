@@ -100,33 +100,31 @@ public class SqlSchemaHelper
 			var sqlFieldsItem = sqlFields.ContainsKey(tableName) ? sqlFields[tableName] : new List<SqlFieldInfo>();
 
 			// Model columns with no database column: expected type set, actual type null.
-			var mode2Fields = tableFields.Where(f => sqlFieldsItem.All(sf => sf.Name != f.Name))
+			var missingFields = tableFields.Where(f => sqlFieldsItem.All(sf => sf.Name != f.Name))
 				.Select(f => new FieldDifference  { FieldName = f.Name,  ExpectedType = f.Type, ActualType =  null })
 				.ToList();
 
 			// Database columns with no model property: actual type set, expected type null.
-			var mode1Fields = sqlFieldsItem.Where(sf => tableFields.All(f => f.Name != sf.Name))
+			var extraFields = sqlFieldsItem.Where(sf => tableFields.All(f => f.Name != sf.Name))
 				.Select(sf => new FieldDifference  {  FieldName = sf.Name, ExpectedType =  null, ActualType = sf.Type })
 				.ToList();
 
 			// Columns present on both sides whose base types differ.
-			var identicalFields = tableFields.Join(sqlFieldsItem, f => f.Name,  sf => sf.Name, (f, sf) => new { Field = f, SqlField = sf})
+			var mismatchedFields = tableFields.Join(sqlFieldsItem, f => f.Name,  sf => sf.Name, (f, sf) => new { Field = f, SqlField = sf})
 				.Where(f => f.Field.Type != f.SqlField.Type)
 				.Select(f => new FieldDifference  {FieldName = f.Field.Name, ExpectedType = f.Field.Type, ActualType = f.SqlField.Type})
 				.ToList();
 
 			var schemaResult = new SchemaComparisonResult{
 				TableName = tableName,
-				FieldDifferences = mode2Fields.Concat(mode1Fields).Concat(identicalFields).ToList()
+				FieldDifferences = missingFields.Concat(extraFields).Concat(mismatchedFields).ToList()
 			};
 
 			ret.Add(schemaResult);
 
 		}
 
-		var identicalTables = ret;
-
-		return identicalTables;
+		return ret;
 	}
 
 	public static string GetBasePath()
@@ -199,7 +197,7 @@ public class SqlSchemaHelper
 							command.Transaction = transaction;
 
 							command.CommandText = sqlItem;
-							int result = command.ExecuteNonQuery();
+							command.ExecuteNonQuery();
 						}
 					}
 
