@@ -113,8 +113,7 @@ namespace Talrenia.Common.Helpers
             return new HashSet<string>(GetForeignKeys(types));
           });
           // Find the union of the source and target
-          var combined = new HashSet<string>(sourceKeys.Union(targetKeys));
-          return combined;
+          return new HashSet<string>(sourceKeys.Union(targetKeys));
         });
       }
       return combinedForeignKeys;
@@ -162,8 +161,7 @@ namespace Talrenia.Common.Helpers
     /// </summary>
     protected virtual bool ReflectionCopyProcessProperty(object source, Func<string, object, bool> ApplyToTarget, string[] exclude, Type targetType, IReadOnlyCollection<string> dbContextForeignKeys, Type foreignKeyAttributeType, PropertyCacheValue prop)
     {
-      var attribute = prop.PropertyInfo.GetCustomAttribute(foreignKeyAttributeType) != null;
-      var foreignKey = attribute;
+      var foreignKey = prop.PropertyInfo.GetCustomAttribute(foreignKeyAttributeType) != null;
       var virtualProperty = prop.PropertyInfo.PropertyType.Name.Contains("ICollection");
 
       var dbForeignKey = false;
@@ -184,8 +182,7 @@ namespace Talrenia.Common.Helpers
       try
       {
         var value = getMethod.Invoke(source, null);
-        var result = ApplyToTarget(prop.PropertyInfo.Name, value);
-        return result;
+        return ApplyToTarget(prop.PropertyInfo.Name, value);
       }
       catch (Exception)
       {
@@ -328,9 +325,7 @@ namespace Talrenia.Common.Helpers
             var get_value = prop.GetGetMethod().Invoke(source, null);
             if (get_value == null)
             {
-              get_value = string.Empty;
-              string value = (string)get_value;
-              set_Method.Invoke(source, new object[] { value });
+              set_Method.Invoke(source, new object[] { string.Empty });
             }
           }
           catch (Exception) { }
@@ -387,8 +382,8 @@ namespace Talrenia.Common.Helpers
 
       if (CaseInsensitive)
       {
-        var setMethod = source.GetType().GetProperties();
-        propInfo = setMethod.Where(a => a.Name.ToLower() == propertyName.ToLower()).FirstOrDefault();
+        var properties = source.GetType().GetProperties();
+        propInfo = properties.Where(a => a.Name.ToLower() == propertyName.ToLower()).FirstOrDefault();
       }
       else
       {
@@ -688,23 +683,13 @@ namespace Talrenia.Common.Helpers
           if (attributes.Length > 0)
           {
             var t = attributes[0] as SubstringAttribute;
-            int start = t.Column - 1;
-            int length = t.Length;
             validateList.Add(t);
           }
           else if (containerAttributes.Length > 0)
           {
-            // Create the generic list.
             var c = containerAttributes[0] as SubstringContainer;
-            Type genericListType = typeof(List<>);
 
             Type itemType = propInfo.PropertyType.GetGenericArguments()[0];
-
-            // Make the list.
-            Type concreteListType = genericListType.MakeGenericType(new[] { itemType });
-
-
-            System.Collections.IList list = (System.Collections.IList)Activator.CreateInstance(concreteListType);
 
             var method = typeof(Reflection).GetMethod("ReflectionReadFixedWidthTxtSubstringValidate");
             method = method.MakeGenericMethod(new[] { itemType });
@@ -713,7 +698,7 @@ namespace Talrenia.Common.Helpers
             for (int j = 0; j < sl; j++)
             {
               //Call for generic function
-              object val = method.Invoke(null, []);
+              method.Invoke(null, []);
             }
           }
         }
