@@ -55,19 +55,18 @@ namespace Talrenia.Common.Calculations
             //Normalize Nextrun to Seconds = "00"
             nextRun = new DateTime(nextRun.Year, nextRun.Month, nextRun.Day, nextRun.Hour, nextRun.Minute, 0);
 
-            DateTime nextrun = nextRun;
             do
             {
-                nextrun = CalculateNextRunInterval(interval, Frequency, nextrun);
+                nextRun = CalculateNextRunInterval(interval, Frequency, nextRun);
 
                 // Daily windows and weekday filters are applied after each step, so each loop pass
                 // can move further than one interval.
                 if (j is IScheduleDaily scheduleDaily)
                 {
-                    nextrun = CalculateNextRunDaily(nextrun, scheduleDaily);
+                    nextRun = CalculateNextRunDaily(nextRun, scheduleDaily);
                 }
-            } while (nextrun < DateTime.Now);
-            return nextrun;
+            } while (nextRun < DateTime.Now);
+            return nextRun;
         }
 
         protected virtual DateTime CalculateNextRunInterval(string Interval, int Frequency, DateTime nextRun)
