@@ -69,10 +69,10 @@ namespace Talrenia.Common.Helpers
             foreach (var type in types)
             {
                 var navigations = type.GetNavigations();
-                var pkNames = navigations.Select(a => a.Name).ToList();
+                var navigationNames = navigations.Select(a => a.Name).ToList();
                 // Add throws if one ClrType appears as more than one entity type, as with
                 // shared-type entities.
-                foreignKeyProperty.Add(type.ClrType, pkNames);
+                foreignKeyProperty.Add(type.ClrType, navigationNames);
             }
             return foreignKeyProperty;
         }
