@@ -31,10 +31,6 @@ public class DataReaderHelper
                 {
                     value = null;
                 }
-                else if (value is string stringValue)
-                {
-                    value = stringValue;
-                }
 
                 Reflection.ReflectionSetValue(Entity, name, value);
             }
