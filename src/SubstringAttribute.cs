@@ -1,7 +1,7 @@
 using System;
 
 /// <summary>
-/// Holds a column and length; nothing shown reads these values.
+/// A fixed-width field: Column is 1-based and Length counts characters.
 /// </summary>
 public class SubstringAttribute : Attribute
 {

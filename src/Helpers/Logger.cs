@@ -221,7 +221,7 @@ namespace Talrenia.Common.Helpers
 
 
         /// <summary>
-        /// Not used in the shown code; several entry levels all map to Information.
+        /// Not called within this library; several entry levels all map to Information.
         /// </summary>
         private LogLevel GetLogLevel(LogEntryErrorLevel logEntryLevel)
         {

@@ -26,7 +26,7 @@ namespace Talrenia.Common.Helpers
         public string? DisplayName { get; set; }
 
         /// <summary>
-        /// Position of the item; nothing shown sorts on it.
+        /// Position of the item; nothing in this library sorts on it.
         /// </summary>
         public int Sequence { get; set; }
 
@@ -44,7 +44,7 @@ namespace Talrenia.Common.Helpers
 
 
         /// <summary>
-        /// Nothing shown reads this flag, so its effect lies with the code that reads the
+        /// Nothing in this library reads this flag, so its effect lies with the code that reads the
         /// attribute.
         /// </summary>
         public bool Hidden { get ; set ; }
