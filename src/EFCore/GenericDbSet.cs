@@ -54,10 +54,8 @@ public class GenericDbSet<TEntity> : IQueryable<TEntity>, IAsyncEnumerable<TEnti
     public virtual IKey GetPrimaryKey()
     {
         var entityType = context.Model.FindEntityType(GetEntityType());
-        var keyProperty = entityType?.FindPrimaryKey()
+        return entityType?.FindPrimaryKey()
             ?? throw new InvalidOperationException($"No primary key on {entityType?.ClrType.FullName}");
-
-        return keyProperty;
     }
 
     /// <summary>
