@@ -22,9 +22,8 @@ namespace Talrenia.Common.Security
             var AccessLevel = AclType.NoAccess;
             foreach(var acl in props)
             {
-                var tempACL = acl.Access;
-                if (tempACL < AccessLevel)
-                    AccessLevel = tempACL;
+                if (acl.Access < AccessLevel)
+                    AccessLevel = acl.Access;
             }
             return AccessLevel;
        }
